@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.IO;
+using UnityEngine;
+
+public class JsonUtil
+{
+    public static List<CastlePartData> readDataOfCastleParts(FileInfo jsonFileInfo)
+    {
+        var reader = new StreamReader(jsonFileInfo.FullName);
+        var jsonDataAsString = reader.ReadToEnd();
+        return null;
+    }
+}

@@ -1,5 +1,4 @@
 using System.Security.AccessControl;
-using Assets.Plugins.Extensions;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -89,7 +88,7 @@ public class Activity52Test : AbstractEpisode {
 		var move = player.Ai.getNextMove (player.White);
 		player.LastMove = move;
 		if (move.fromPosition == null) {
-			yield return true;
+			yield break;
 		}
 		yield return StartCoroutine (MakeMove (move.fromPosition, move.toPosition));
 

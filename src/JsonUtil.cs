@@ -9,6 +9,6 @@ public class JsonUtil
     {
         var reader = new StreamReader(jsonFileInfo.FullName);
         var jsonDataAsString = reader.ReadToEnd();
-        return null;
+        return System.Text.Json.JsonSerializer.Deserialize<List<CastlePartData>>(jsonDataAsString);
     }
 }

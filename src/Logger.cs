@@ -26,7 +26,7 @@ public static class Logger
 
 	public static void Log(string message)
 	{		
-		Debug.Log (message);
+		UnityEngine.Debug.Log (message);
 		// Each call appends a line, so the file grows for the whole run.
 		if (writeToFile)
 			File.AppendAllText (filePath, message + "\n");

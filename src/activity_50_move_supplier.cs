@@ -40,7 +40,7 @@ public class activity_50_move_supplier : PositionsSupplier
 		{
 			var move = new board_2D_position(m);
 			// A row difference of 2, e.g. Y 1 to Y 3.
-			return Mathf.Abs(move.Y - pawnPos.Y) == 2;
+			return Mathf.Abs((int)move.Y - (int)pawnPos.Y) == 2;
 		});
 		if(twoSquaresMove != null)
 			return new List<string> { twoSquaresMove };

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using AssemblyCSharp;
-using LabyrinthWordsC4;
 
 /// <summary>
 /// Drives one map screen. weWorkWithSecondMap selects part two, whose points start at themeScenes

@@ -7,7 +7,7 @@ public class slider_highlighter : MonoBehaviour
 {
 	public slider slider;
 	public float highlightThreshold;
-	private float value;
+	private float value = float.NaN;
 	
 	void Update()
 	{

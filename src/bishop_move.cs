@@ -1,0 +1,10 @@
+/// <summary>
+/// Bishop: any distance along a diagonal.
+/// </summary>
+public class bishop_move : abstract_piece_move
+{
+    public override bool isValidMove(board_2D_position from, board_2D_position to, chess_piece piece, chess_piece target)
+    {
+        return Dx(from, to) == Dy(from, to);
+    }
+}

@@ -110,9 +110,9 @@ namespace UnityEngine
         {
             var bodies = PlayerLoop.components.OfType<Rigidbody2D>().Where(b => b && b.gameObject.activeInHierarchy).ToList();
             if (bodies.Count == 0 && contacts.Count == 0) return;
-            foreach (Rigidbody2D b in bodies.Where(b => !b.isKinematic))
+            foreach (Rigidbody2D b in bodies)
             {
-                b.velocity += gravity * b.gravityScale * dt;
+                if (!b.isKinematic) b.velocity += gravity * b.gravityScale * dt;
                 b.transform.position += (Vector3)(b.velocity * dt);
             }
             var all = Live().ToList();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A hint turned on by Enable and off by Disable (or by itself delayToDisable seconds after it
-/// reports IsFinished). It runs OnUpdate every frame while on.
+/// reports IsFinished). It runs OnUpdate every frame while on and not finished.
 /// </summary>
 public abstract class AbstractHint : MonoBehaviour
 {
@@ -52,7 +52,10 @@ public abstract class AbstractHint : MonoBehaviour
 
     protected void Update()
     {
-        this.OnUpdate();
+        if (!this.IsFinished)
+        {
+            this.OnUpdate();
+        }
 
         if (this.IsFinished)
         {

@@ -98,8 +98,8 @@ public class board_2D_service : MonoBehaviour
         {
             Destroy(boardObject);
         }
-        this.boardObjects = new GameObject[this.Width, this.Height];
-        this.pieces = new chess_piece[this.Width, this.Height];
+        System.Array.Clear(this.boardObjects, 0, this.boardObjects.Length);
+        System.Array.Clear(this.pieces, 0, this.pieces.Length);
         this.moves.Clear();
 
         for (int i = 0; i < setup.pieces.Length; i++)

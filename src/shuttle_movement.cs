@@ -32,7 +32,7 @@ public class shuttle_movement : MonoBehaviour {
 		{
 			transform.position = new Vector2 (transform.position.x - speed, transform.position.y);
 		}
-		else if (transform.position.x < leftBoundOfMovement && !movingForward)
+		else if (transform.position.x <= leftBoundOfMovement && !movingForward)
 		{		
 			movingForward = true;
 		}

@@ -13,6 +13,8 @@ using Xunit;
 public abstract class SceneTest : IDisposable
 {
     public static readonly string Assets = FindAssets();
+    /// <summary>One persistent-data folder for the whole run: Logger fixes its file there once.</summary>
+    protected static readonly string Persistent = Directory.CreateTempSubdirectory("chess-tests-data").FullName;
     protected readonly string Home;
     protected readonly Camera MainCamera;
 
@@ -24,7 +26,7 @@ public abstract class SceneTest : IDisposable
         ResetStatics();
         Host.Reset();
         Application.dataPath = Assets;
-        Application.persistentDataPath = Home;
+        Application.persistentDataPath = Persistent;
         var camera = new GameObject("Main Camera", typeof(Camera));
         camera.tag = "MainCamera";
         MainCamera = camera.GetComponent<Camera>();

@@ -5,11 +5,6 @@ namespace UnityEngine
     {
         public float length { get; private set; }
 
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            return new AudioClip { name = name, length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
-        }
-
         /// <summary>Clip of a .wav file: length = data bytes / byte rate, from the header.</summary>
         internal static AudioClip FromWav(byte[] data, string name)
         {
@@ -34,7 +29,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
-        public bool mute;
 
         private bool playing;
         private float startTime, oneShotEnd = float.NegativeInfinity;

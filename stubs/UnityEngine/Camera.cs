@@ -22,7 +22,6 @@ namespace UnityEngine
 
         public float aspect { get { return (float)Screen.width / Screen.height; } }
         public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
 
         /// <summary>World units per screen pixel.</summary>
         private float Unit { get { return 2f * orthographicSize / Screen.height; } }

@@ -43,7 +43,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { PlayerLoop.Stop(c => c == routine); }
         public void StopCoroutine(IEnumerator routine) { PlayerLoop.Stop(c => c.owner == this && c.routine == routine); }
         public void StopCoroutine(string methodName) { PlayerLoop.Stop(c => c.owner == this && c.methodName == methodName); }
-        public void StopAllCoroutines() { PlayerLoop.Stop(c => c.owner == this); }
 
         public static void print(object message) { Debug.Log(message); }
     }

@@ -37,7 +37,6 @@ namespace UnityEngine
         }
         public bool Contains(Vector3 point) => Contains(new Vector2(point.x, point.y));
 
-        public bool Overlaps(Rect other) => other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
 
         public static bool operator ==(Rect a, Rect b) => a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
         public static bool operator !=(Rect a, Rect b) => !(a == b);

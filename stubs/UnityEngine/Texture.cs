@@ -50,8 +50,6 @@ namespace UnityEngine
             return c;
         }
 
-        public Color GetPixel(int x, int y) => pixels[Index(x, y)];
-        public void SetPixel(int x, int y, Color color) { pixels[Index(x, y)] = Store(color); }
 
         public Color[] GetPixels() => (Color[])pixels.Clone();
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
@@ -69,19 +67,6 @@ namespace UnityEngine
             for (int j = 0; j < blockHeight; j++)
                 for (int i = 0; i < blockWidth; i++)
                     pixels[(y + j) * w + x + i] = Store(colors[j * blockWidth + i]);
-        }
-
-        public Color32[] GetPixels32()
-        {
-            Color32[] result = new Color32[pixels.Length];
-            for (int i = 0; i < pixels.Length; i++) result[i] = pixels[i];
-            return result;
-        }
-
-        public void SetPixels32(Color32[] colors)
-        {
-            if (colors.Length < pixels.Length) throw new ArgumentException("Array size must be at least width*height");
-            for (int i = 0; i < pixels.Length; i++) pixels[i] = Store(colors[i]);
         }
 
         /// <summary>Pixels are stored at once; nothing to upload.</summary>

@@ -10,7 +10,6 @@ namespace UnityEngine
         private readonly byte[] data;
 
         public string url { get; }
-        public bool isDone => true;
         public float progress => 1f;
         /// <summary>Null on success.</summary>
         public string error { get; }

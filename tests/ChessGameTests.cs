@@ -23,40 +23,15 @@ public class ChessGameTests : SceneTest
         Keep = new GameObject("kept unless lost");
     }
 
-    // Pieces as "wPe2": colour, type (KQRBNP), square; squares 1 apart, centred at 0, row 0 on top.
+    // Pieces as "wPe2" on MovesTests' board.
     void Build(string pieces)
     {
-        var b = new GameObject("board");
-        for (uint x = 0; x < 8; x++)
-            for (uint y = 0; y < 8; y++)
-            {
-                var s = new GameObject("square");
-                s.transform.parent = b.transform;
-                s.transform.localPosition = new Vector3(x - 3.5f, 3.5f - y);
-                Add<board_2D_square>(s, "position", BoardCoordinatesConverter.ConvertToChessNotation(x, y));
-            }
-        var p = pieces.Split(' ');
-        S = Add<board_2D_setup_script>(new GameObject("setup"), "positions", p.Select(q => q.Substring(2)).ToArray(),
-            "pieces", p.Select(q => Host.Prefab(Piece(q))).ToArray());
-        B = Add<board_2D_service>(b, "initialSetup", S);
+        B = MovesTests.Board(out S, pieces.Split(' '));
         var g = new GameObject("services");
         O = Add<board_2D_objects_service>(g, "boardService", B);
         V = Add<chess_move_validator>(g, "boardService", B);
         M = Add<move_pieces_service>(g, "objectsService", O, "moveValidator", V);
         VM = Add<visual_manager>(new GameObject("voice"));
-    }
-
-    static GameObject Piece(string p)
-    {
-        var go = new GameObject(p.Substring(0, 2));
-        Add<chess_piece>(go, "type", (chess_piece.Types)"KQRBNP".IndexOf(p[1]), "color", p[0] == 'w' ? chess_piece.Colors.White : chess_piece.Colors.Black);
-        return go;
-    }
-
-    static Vector3 Sq(string p)
-    {
-        var q = new board_2D_position(p);
-        return new Vector3(q.X - 3.5f, 3.5f - q.Y);
     }
 
     ChessMoveDecisionMaker Maker(Rules rules, int depth)
@@ -96,8 +71,8 @@ public class ChessGameTests : SceneTest
     void PlayerMove(string from, string to)
     {
         WaitForPlayer();
-        Click(Sq(from));
-        Click(Sq(to));
+        Click(MovesTests.Sq(from));
+        Click(MovesTests.Sq(to));
         Assert.True(O.IsChessPieceMoving());
     }
 

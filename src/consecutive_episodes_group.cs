@@ -1,12 +1,10 @@
 using System.Collections;
-using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
 /// Episode that runs its episodes in order and finishes when the last one has finished.
 /// </summary>
-public class consecutive_episodes_group : AbstractEpisode, IEpisodesGroup
+public class consecutive_episodes_group : AbstractEpisode
 {
     public AbstractEpisode[] episodes;
 
@@ -45,10 +43,5 @@ public class consecutive_episodes_group : AbstractEpisode, IEpisodesGroup
                 episode.FinishEpisode();
             }
         }
-    }
-
-    public List<AbstractEpisode> GetEpisodes()
-    {
-        return this.episodes.ToList();
     }
 }

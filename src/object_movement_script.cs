@@ -36,7 +36,7 @@ public class object_movement_script : MonoBehaviour
             return;
 
         elapsedTime += Time.deltaTime;
-        float t = moveDuration > 0 ? Mathf.Clamp01(elapsedTime / moveDuration) : 1f;
+        float t = Mathf.Clamp01(elapsedTime / moveDuration);
         transform.position = Vector3.Lerp(startPosition, targetPosition, t);
         transform.localScale = Vector3.Lerp(startScale, targetScale, t);
         if (t >= 1f)

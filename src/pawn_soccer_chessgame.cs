@@ -354,7 +354,7 @@ public class pawn_soccer_chessgame : AbstractEpisode
                 scoredPos = new board_2D_position(move.toPosition);
                 gateTopGoal = move.soccerPromotedPawnY < 0;
                 scoredTargetPos = new int_vector2((int)(scoredPos.X), move.soccerPromotedPawnY);
-                soccer_move_search.goals_difference += currentWhite ? 1 : -1;
+                soccer_move_search.goals_difference += gateTopGoal ? 1 : -1;
                 recalculateGoalPos(gateTopGoal);
                 currentWhite = !currentWhite;
             }

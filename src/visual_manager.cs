@@ -141,8 +141,7 @@ public class visual_manager : MonoBehaviour
         this.voiceSource.Play();
         this.timeLeft = Mathf.Min(this.voiceSource.clip.length, this.durationLeft);
         this.durationLeft -= this.timeLeft;
-        // Subtitles need text in the description and the factories set on this object.
-        if (!string.IsNullOrEmpty(description.text) && this.bubbleFactory != null)
+        if (!string.IsNullOrEmpty(description.text))
         {
             GameObject text = this.textFactory.CreateText(description.text, maxWidth: description.maxWidth ?? 10f);
             this.subtitle = this.bubbleFactory.CreateBubble(new Vector3(description.x ?? 0f, description.y ?? 0f), text, parentTransform: this.transform);

@@ -126,7 +126,7 @@ public class CastleTests : SceneTest
         var castle = Castle();
         var panel = new GameObject("stars");
         Add<rewards_system>(new GameObject("rewards"), "RewardPanel", panel, "coinsText", panel.AddComponent<TextMesh>());
-        vm = new GameObject("voice").AddComponent<visual_manager>();
+        vm = VoiceManager();
         home = Box("home", null, 4, -4.5f);
         Add<button>(home);
         Add<load_scene_button_handler>(home, "scene", scenes_enum.MainMenu);

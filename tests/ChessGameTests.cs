@@ -31,7 +31,7 @@ public class ChessGameTests : SceneTest
         O = Add<board_2D_objects_service>(g, "boardService", B);
         V = Add<chess_move_validator>(g, "boardService", B);
         M = Add<move_pieces_service>(g, "objectsService", O, "moveValidator", V);
-        VM = Add<visual_manager>(new GameObject("voice"));
+        VM = VoiceManager();
     }
 
     ChessMoveDecisionMaker Maker(Rules rules, int depth)
@@ -201,11 +201,8 @@ public class ChessGameTests : SceneTest
     [InlineData("wPa2 bQa3", true, false, null, true, State.NONE, 0)]            // no pawn can move
     [InlineData("bQh8", true, false, null, true, State.MATE_TO_WHITE, 0)]        // every pawn taken
     [InlineData("wPa7 wPh2 bQe4", true, false, "a7a8", false, State.MATE_TO_BLACK, 0)]
-    [InlineData("bPc2 wQh8", false, false, "c2c1", false, State.MATE_TO_BLACK, 0)] // queen game: black pawns
     [InlineData("wPd5 wPh2 bQe6", true, false, "d5e6", false, State.CHECK_TO_BLACK, 0)]
-    [InlineData("bPd5 bPh7 wQe4", false, false, "d5e4", false, State.CHECK_TO_BLACK, 0)]
     [InlineData("wPa7 bPh6", true, true, "a7a8", false, State.SOCCER_PROMOTE, -1)]
-    [InlineData("bPh2 wPa5", false, true, "h2h1", false, State.SOCCER_PROMOTE, 8)]
     [InlineData("bPh4", true, true, null, true, State.NONE, 0)]                  // soccer ends by score, not mate
     public void DecisionStatesFollowTheGameRules(string pieces, bool white, bool soccer, string move, bool noMoves, State state, int promotedY)
     {

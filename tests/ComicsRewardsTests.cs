@@ -47,7 +47,7 @@ public class ComicsRewardsTests : SceneTest
     {
         Screen.SetResolution(1920, 1080, false);
         MainCamera.orthographicSize = 5.4f; // comics_player then keeps the comics' scale at 1
-        var vm = Add<visual_manager>(new GameObject("vm"));
+        var vm = VoiceManager();
         var panel = new GameObject("panel");
         var rewards = Rewards(panel);
         var flow = new GameObject("flow");
@@ -107,7 +107,7 @@ public class ComicsRewardsTests : SceneTest
     [InlineData(false)]
     public void RewardPictureGoesOnAtOnceWhenNoRewardIsGiven(bool rewardedBefore)
     {
-        var vm = Add<visual_manager>(new GameObject("vm"));
+        var vm = VoiceManager();
         var panel = new GameObject("panel");
         if (rewardedBefore)
         {

@@ -27,7 +27,7 @@ public class CutsceneTests : SceneTest
     public void EpisodesManagerRunsP2ThemeChainToItsEnd()
     {
         GamePreferences.SetInt("GF_WE_CAN_PLAY_PART_TWO_INTRO", 1);
-        var vm = Add<visual_manager>(new GameObject("vm"));
+        var vm = VoiceManager();
         var btn = Spr("btn", 0, -3); btn.AddComponent<BoxCollider2D>();
         GameObject hide = new GameObject("hide"), show = new GameObject("show"), pawns = new GameObject("pawns"), chedder = new GameObject("chedder");
         show.SetActive(false);

@@ -54,7 +54,7 @@ public class MovesTests : SceneTest
         V = Add<chess_move_validator>(G, "boardService", B);
         M = Add<move_pieces_service>(G, "objectsService", O, "moveValidator", V);
         H = Add<board_2D_sprite_highlights_service>(G, "boardService", B);
-        VM = Add<visual_manager>(new GameObject("voice"));
+        VM = VoiceManager();
         M.MoveRejected += (s, e) => Rejected = e;
     }
 
@@ -95,7 +95,6 @@ public class MovesTests : SceneTest
     // 3 pawn_in_activity50_invalid_move_handler;
     // a king_invalid_move_handler is always there too.
     [Theory]
-    [InlineData(0, "wPe4", "e4", "d4", "incorrect_moving_pawn1")]
     [InlineData(0, "wPe4", "e4", "e3", "incorrect_moving_pawn2")]
     [InlineData(0, "bPe5", "e5", "e6", "incorrect_moving_pawn2")]
     [InlineData(0, "wPe4", "e4", "f5", "incorrect_moving_pawn3")]

@@ -21,7 +21,7 @@ public class PlacingTests : SceneTest
     {
         var B = MovesTests.Board(out _);
         var g = new GameObject("lesson");
-        var vm = Add<visual_manager>(g);
+        var vm = VoiceManager(g);
         var white = Add<expected_chess_pieces_script>(g, "boardService", B);
         var black = Add<expected_chess_pieces_script>(g, "boardService", B);
         var dirs = new[] { Directions.NE, Directions.NW, Directions.SE, Directions.SW };

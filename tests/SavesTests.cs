@@ -126,7 +126,7 @@ public class SavesTests : SceneTest
         mouse = Box("mouse", 0, -2);
         mouse.transform.localScale = new Vector3(.5f, .5f, 1);
         marker = Box("marker", 0, 0);
-        vm = Go("voice").AddComponent<visual_manager>();
+        vm = VoiceManager();
         Add<map_episode>(Go("map"), "activeThemePointsContainer", active, "inactiveThemePointsContainer", inactive,
             "unlockingAnimated", Go("unlock"), "currentThemeMarker", marker, "currentMouseMarker", mouse,
             "tracesNumberBetweenThemes", Enumerable.Repeat(2, 14), "tracesContainer", trace, "gotoOtherMapButton", Go("other"),

@@ -131,7 +131,7 @@ public class SceneFlowTests : SceneTest
     [Fact]
     public void Activity59PlaysIncorrectOnlyForOtherButtonsWhileTheEpisodeRuns()
     {
-        var vm = Add<visual_manager>(new GameObject("vm"));
+        var vm = VoiceManager();
         var wrong = Button("wrong", -2, 0);
         var right = Button("right", 2, 0);
         var episode = Add<button_pressed_episode>(new GameObject("episode"), "targetButtonScript", right);
@@ -151,7 +151,7 @@ public class SceneFlowTests : SceneTest
     [Fact]
     public void YesNoWindowCallsTheChosenHandlerOnceAndGoes()
     {
-        var vm = Add<visual_manager>(new GameObject("vm"));
+        var vm = VoiceManager();
         var prefab = new GameObject("window");
         var yes = Button("yes", -1, 0);
         var no = Button("no", 1, 0);

@@ -69,6 +69,25 @@ public abstract class SceneTest : IDisposable
         return component;
     }
 
+    protected static GameObject SpriteObject(string name, float w, float h)
+    {
+        var go = new GameObject(name, typeof(SpriteRenderer));
+        go.GetComponent<SpriteRenderer>().sprite = Sprite.Create(new Texture2D((int)(w * 100), (int)(h * 100)), new Rect(0, 0, w * 100, h * 100), new Vector2(.5f, .5f));
+        return go;
+    }
+
+    /// <summary>The voice manager as a scene holds it: text and bubble factories with their prefabs.</summary>
+    protected static visual_manager VoiceManager(GameObject holder = null)
+    {
+        var f = new GameObject("factories");
+        var text = Host.Prefab(new GameObject("text", typeof(TextMesh), typeof(TextArea)));
+        var texts = Add<TextFactory>(f, "font", new Font("f"), "textMeshPrefab", text);
+        var corners = Add<CornerFactory>(f, "TopLeftCornerPrefab", Host.Prefab(SpriteObject("corner", .2f, .2f)));
+        var edges = Add<EdgeFactory>(f, "LeftEdgePrefab", Host.Prefab(SpriteObject("edge", .2f, .01f)));
+        var bubbles = Add<BubbleFactory>(f, "FillerPrefab", Host.Prefab(SpriteObject("filler", .01f, .01f)), "CornerFactory", corners, "EdgeFactory", edges);
+        return Add<visual_manager>(holder ?? new GameObject("vm"), "textFactory", texts, "bubbleFactory", bubbles);
+    }
+
     /// <summary>Presses and releases the mouse over a world point, one frame each.</summary>
     protected void Click(Vector3 worldPoint)
     {

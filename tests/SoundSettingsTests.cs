@@ -7,25 +7,6 @@ using Xunit;
 
 public class SoundSettingsTests : SceneTest
 {
-    private static GameObject SpriteObject(string name, float w, float h)
-    {
-        var go = new GameObject(name, typeof(SpriteRenderer));
-        go.GetComponent<SpriteRenderer>().sprite = Sprite.Create(new Texture2D((int)(w * 100), (int)(h * 100)), new Rect(0, 0, w * 100, h * 100), new Vector2(.5f, .5f));
-        return go;
-    }
-
-    /// <summary>The voice manager as a scene holds it: text and bubble factories with their prefabs.</summary>
-    private static visual_manager VoiceManager()
-    {
-        var f = new GameObject("factories");
-        var text = Host.Prefab(new GameObject("text", typeof(TextMesh), typeof(TextArea)));
-        var texts = Add<TextFactory>(f, "font", new Font("f"), "textMeshPrefab", text);
-        var corners = Add<CornerFactory>(f, "TopLeftCornerPrefab", Host.Prefab(SpriteObject("corner", .2f, .2f)));
-        var edges = Add<EdgeFactory>(f, "LeftEdgePrefab", Host.Prefab(SpriteObject("edge", .2f, .01f)));
-        var bubbles = Add<BubbleFactory>(f, "FillerPrefab", Host.Prefab(SpriteObject("filler", .01f, .01f)), "CornerFactory", corners, "EdgeFactory", edges);
-        return Add<visual_manager>(new GameObject("vm"), "textFactory", texts, "bubbleFactory", bubbles);
-    }
-
     [Fact]
     public void VoicePlaysForItsClipWithSubtitleBubbleTalkAndHighlight()
     {
@@ -44,7 +25,7 @@ public class SoundSettingsTests : SceneTest
         Assert.Equal("welcome_back", vm.currentPlayingId());
         var bubble = vm.GetComponentInChildren<Bubble>();
         Assert.Equal("...", bubble.Text.GetComponent<TextMesh>().text.Trim());
-        Assert.Equal(Vector3.zero, bubble.transform.localPosition); // x, y of the description
+        Assert.Equal(Vector3.zero, bubble.transform.localPosition); // the description gives no x, y
         Assert.Equal((Vector2)bubble.Text.renderer.bounds.size, bubble.Size);
         Host.Step();
         Assert.True(animator.GetBool("talk"));
@@ -133,14 +114,16 @@ public class SoundSettingsTests : SceneTest
         handle.transform.parent = go.transform;
         var mark = Host.Prefab(SpriteObject("mark", 1, .5f));
         mark.AddComponent<highlight_via_blink>();
-        Add<slider>(go, "binder", go.AddComponent(binderType), "width", 4f, "regulator", handle.GetComponent<Collider2D>());
+        var binder = (AbstractFloatValueBinder)go.AddComponent(binderType);
+        binder.Value = 0; // saved so by an earlier run
+        Add<slider>(go, "binder", binder, "width", 4f, "regulator", handle.GetComponent<Collider2D>());
         Add<slider_discrete_view>(go, "markPrefab", mark, "padding", 0f);
         go.SetActive(true);
         Host.Steps(2);
         var marks = go.GetComponentsInChildren<highlight_via_blink>();
         Assert.Equal(new[] { -2f, -1f, 0f, 1f }, marks.Select(m => m.transform.position.x));
-        Assert.Equal(2f, handle.transform.position.x); // volume 1 at first
-        Assert.All(marks, m => Assert.True(m.IsGameObjectHighlighted()));
+        Assert.Equal(-2f, handle.transform.position.x); // volume 0 at first
+        Assert.Equal(new[] { true, false, false, false }, marks.Select(m => m.IsGameObjectHighlighted()));
 
         void Drag(float from, float to)
         {
@@ -149,11 +132,11 @@ public class SoundSettingsTests : SceneTest
             Host.Mouse(MainCamera.WorldToScreenPoint(new Vector3(to, 0)), false);
             Host.Steps(3);
         }
-        Drag(2, -9); // held past the left end
-        Assert.Equal(0f, Volume());
-        Assert.Equal(-2f, handle.transform.position.x, 3);
-        Assert.Equal(new[] { true, false, false, false }, marks.Select(m => m.IsGameObjectHighlighted()));
-        Drag(-2, .2f);
+        Drag(-2, 9); // held past the right end
+        Assert.Equal(1f, Volume());
+        Assert.Equal(2f, handle.transform.position.x, 3);
+        Assert.All(marks, m => Assert.True(m.IsGameObjectHighlighted()));
+        Drag(2, .2f);
         Host.Mouse(MainCamera.WorldToScreenPoint(new Vector3(1.5f, 0)), false); // released: moving changes nothing
         Host.Step();
         Assert.Equal(.55f, Volume(), 3);

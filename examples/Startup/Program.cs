@@ -10,9 +10,9 @@ using UnityEngine;
 
 public static class Program
 {
-    public static void Main(string[] args)
+    public static void Main()
     {
-        Application.dataPath = args.Length > 0 ? args[0] : FindAssets();
+        Application.dataPath = FindAssets();
         Host.Reset();
 
         var camera = new GameObject("Main Camera", typeof(Camera));

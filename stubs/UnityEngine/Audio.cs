@@ -1,4 +1,4 @@
-// Plain stand-in for the game engine's audio (no sound; a source "plays" for its clip's length of game time).
+// Plain stand-in for the game engine's audio (no sound; a clip knows its length).
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -23,45 +23,14 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>isPlaying from Play until the clip's length of Time.time has passed (always while looping), or Stop.</summary>
+    /// <summary>No sound: nothing reads a playing state (callers time the clip's length themselves).</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop;
 
-        private bool playing;
-        private float startTime, oneShotEnd = float.NegativeInfinity;
-
-        private bool ClipRunning => playing && clip != null && (loop || Time.time < startTime + clip.length);
-
-        public bool isPlaying => ClipRunning || Time.time < oneShotEnd;
-
-        /// <summary>Seconds into the playing clip; 0 when nothing plays.</summary>
-        public float time
-        {
-            get
-            {
-                if (!ClipRunning) return 0f;
-                float t = Time.time - startTime;
-                return loop && clip.length > 0f ? t % clip.length : t;
-            }
-            set { startTime = Time.time - value; }
-        }
-
-        public void Play()
-        {
-            if (clip == null) return;
-            playing = true;
-            startTime = Time.time;
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-        {
-            if (clip == null) return;
-            oneShotEnd = Mathf.Max(oneShotEnd, Time.time + clip.length);
-        }
-
-        public void Stop() { playing = false; oneShotEnd = float.NegativeInfinity; }
+        public void Play() { }
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
+        public void Stop() { }
     }
 }

@@ -13,14 +13,9 @@ namespace UnityEngine
 
         public static Camera main
         {
-            get
-            {
-                var cameras = PlayerLoop.components.OfType<Camera>().Where(c => c.enabled && c.gameObject.activeInHierarchy && c).ToList();
-                return cameras.FirstOrDefault(c => c.tag == "MainCamera") ?? cameras.FirstOrDefault();
-            }
+            get { return PlayerLoop.components.OfType<Camera>().FirstOrDefault(c => c.enabled && c && c.gameObject.activeInHierarchy && c.tag == "MainCamera"); }
         }
 
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
         public int pixelWidth { get { return Screen.width; } }
 
         /// <summary>World units per screen pixel.</summary>

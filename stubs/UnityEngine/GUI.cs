@@ -6,10 +6,7 @@ namespace UnityEngine
     public static class GUI
     {
         /// <summary>True when the mouse went down this frame inside position (screen pixels, y from the top).</summary>
-        public static bool Button(Rect position, string text) => Pressed(position);
-        public static bool Button(Rect position, Texture image) => Pressed(position);
-
-        private static bool Pressed(Rect position)
+        public static bool Button(Rect position, string text)
         {
             if (!Input.GetMouseButtonDown(0)) return false;
             Vector3 mouse = Input.mousePosition;

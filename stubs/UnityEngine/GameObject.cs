@@ -11,7 +11,6 @@ namespace UnityEngine
         internal bool activeSelfField = true;
         internal bool isPrefab;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -48,8 +47,7 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (t != null && GetComponent(t) == null) AddComponent(t);
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObject = this;
             components.Add(c);
@@ -63,11 +61,8 @@ namespace UnityEngine
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
         public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-        public Component[] GetComponents(Type type) { return components.Where(type.IsInstanceOfType).ToArray(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return InTree(includeInactive).OfType<T>().FirstOrDefault(); }
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) { return InTree(includeInactive).FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return InTree(includeInactive).OfType<T>().ToArray(); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return InTree(includeInactive).Where(type.IsInstanceOfType).ToArray(); }
 
         private IEnumerable<Component> InTree(bool includeInactive)
         {
@@ -104,7 +99,5 @@ namespace UnityEngine
         // Old shortcut properties
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
-        public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
     }
 }

@@ -29,7 +29,7 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string methodName)
         {
             var m = PlayerLoop.FindMethod(GetType(), methodName);
@@ -38,11 +38,8 @@ namespace UnityEngine
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            return PlayerLoop.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+            return PlayerLoop.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
         }
-        public void StopCoroutine(Coroutine routine) { PlayerLoop.Stop(c => c == routine); }
-        public void StopCoroutine(IEnumerator routine) { PlayerLoop.Stop(c => c.owner == this && c.routine == routine); }
-        public void StopCoroutine(string methodName) { PlayerLoop.Stop(c => c.owner == this && c.methodName == methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }

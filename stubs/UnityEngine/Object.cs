@@ -48,34 +48,21 @@ namespace UnityEngine
         }
 
         // --- Instantiate: deep copy of the hierarchy, references inside it pointed at the copies
-        public static Object Instantiate(Object original) { return Clone(original, null, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, position, rotation, parent); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, null, null, parent); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, position, rotation, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, null, null, parent); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, position, rotation); }
 
-        private static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+        private static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                Object copy = (Object)original.MemberwiseClone();
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<KeyValuePair<Component, Component>>();
             GameObject root = CopyTree(source, null, map, pairs);
             foreach (var pair in pairs) CopyFields(pair.Key, pair.Value, map);
             root.name = source.name + "(Clone)";
             Transform t = root.transform;
-            if (parent != null) t.SetParent(parent, false);
-            else { t.position = source.transform.position; t.rotation = source.transform.rotation; }
-            if (position.HasValue) t.position = position.Value;
-            if (rotation.HasValue) t.rotation = rotation.Value;
+            t.position = position ?? source.transform.position;
+            t.rotation = rotation ?? source.transform.rotation;
             if (root.activeInHierarchy) PlayerLoop.Activate(root);
             return original is Component ? (Object)map[original] : root;
         }

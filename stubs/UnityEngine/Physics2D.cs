@@ -70,17 +70,12 @@ namespace UnityEngine
         public Vector2 velocity;
         public float mass = 1f;
         public float gravityScale = 1f;
-        public bool isKinematic;
 
         /// <summary>A force over one physics step of 0.02 s.</summary>
-        public void AddForce(Vector2 force) { if (!isKinematic) velocity += force / mass * 0.02f; }
+        public void AddForce(Vector2 force) { velocity += force / mass * 0.02f; }
     }
 
-    public class Collision2D
-    {
-        public Collider2D collider { get; internal set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
-    }
+    public class Collision2D { }
 
     public static class Physics2D
     {
@@ -112,7 +107,7 @@ namespace UnityEngine
             if (bodies.Count == 0 && contacts.Count == 0) return;
             foreach (Rigidbody2D b in bodies)
             {
-                if (!b.isKinematic) b.velocity += gravity * b.gravityScale * dt;
+                b.velocity += gravity * b.gravityScale * dt;
                 b.transform.position += (Vector3)(b.velocity * dt);
             }
             var all = Live().ToList();
@@ -135,7 +130,7 @@ namespace UnityEngine
         private static void Message(Collider2D self, Collider2D other, bool trigger, string phase)
         {
             if (!self) return;
-            object arg = trigger ? (object)other : new Collision2D { collider = other };
+            object arg = trigger ? (object)other : new Collision2D();
             foreach (MonoBehaviour mb in self.GetComponents<MonoBehaviour>())
                 if (mb.enabled) PlayerLoop.Call(mb, (trigger ? "OnTrigger" : "OnCollision") + phase, arg);
         }

@@ -64,7 +64,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
             {
-                Stop(c => c.owner == mb);
+                Stop(mb);
                 if (mb.live) { mb.live = false; Call(mb, "OnDisable"); }
             }
             foreach (Transform child in go.transform.children.ToArray()) if (child.gameObject.activeSelfField) Deactivate(child.gameObject);
@@ -85,7 +85,7 @@ namespace UnityEngine
             {
                 if (c is MonoBehaviour mb)
                 {
-                    Stop(x => x.owner == mb);
+                    Stop(mb);
                     if (mb.live) { mb.live = false; Call(mb, "OnDisable"); }
                     if (mb.awoken) Call(mb, "OnDestroy");
                 }
@@ -101,7 +101,7 @@ namespace UnityEngine
         {
             foreach (Component c in go.components.ToArray())
             {
-                if (c is MonoBehaviour mb) { Stop(x => x.owner == mb); if (mb.awoken) Call(mb, "OnDestroy"); }
+                if (c is MonoBehaviour mb) { Stop(mb); if (mb.awoken) Call(mb, "OnDestroy"); }
                 c.destroyed = true;
             }
             go.destroyed = true;
@@ -109,22 +109,22 @@ namespace UnityEngine
         }
 
         // --- coroutines
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (!mb.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = mb, routine = routine, methodName = methodName };
+            var c = new Coroutine { owner = mb, routine = routine };
             coroutines.Add(c);
             Advance(c);
             return c;
         }
 
-        internal static void Stop(Predicate<Coroutine> which)
+        internal static void Stop(MonoBehaviour owner)
         {
-            foreach (Coroutine c in coroutines.Where(c => which(c)).ToArray()) { c.done = true; coroutines.Remove(c); }
+            foreach (Coroutine c in coroutines.Where(c => c.owner == owner).ToArray()) { c.done = true; coroutines.Remove(c); }
         }
 
         private static void Advance(Coroutine c)
@@ -193,7 +193,7 @@ namespace UnityEngine
                 if (mb.started || !Runs(mb)) continue;
                 mb.started = true;
                 object result;
-                if (Call(mb, "Start", null, out result) && result is IEnumerator routine) StartCoroutine(mb, routine, null);
+                if (Call(mb, "Start", null, out result) && result is IEnumerator routine) StartCoroutine(mb, routine);
             }
             Physics2D.Step(dt);
             MouseMessages();

@@ -1,6 +1,5 @@
 // Plain stand-in for the game engine's asset loading: files under Application.dataPath + "/Resources".
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -10,11 +9,8 @@ namespace UnityEngine
     {
         private readonly byte[] data;
 
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes, string name) { data = bytes; this.name = name; }
 
-        public byte[] bytes => (byte[])data.Clone();
         public string text
         {
             get { using (var reader = new StreamReader(new MemoryStream(data), Encoding.UTF8, true)) return reader.ReadToEnd(); }
@@ -25,17 +21,14 @@ namespace UnityEngine
     /// <summary>Load(path) finds path + extension under Resources: text files as TextAsset, .wav as AudioClip, .png as Texture2D or Sprite.</summary>
     public static class Resources
     {
-        private static readonly string[] textExtensions = { ".txt", ".xml", ".json", ".bytes", ".csv", ".html", ".htm", ".yaml", ".fnt" };
-        private static readonly Dictionary<string, KeyValuePair<DateTime, Object>> loaded = new Dictionary<string, KeyValuePair<DateTime, Object>>();
+        private static readonly string[] extensions = { ".txt", ".xml", ".json", ".wav", ".png" };
 
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
         public static Object Load(string path, Type systemTypeInstance)
         {
             string basePath = Path.Combine(Application.dataPath, "Resources", path);
-            var candidates = new List<string>(textExtensions) { ".wav", ".png" };
-            foreach (string extension in candidates)
+            foreach (string extension in extensions)
             {
                 string file = basePath + extension;
                 if (!File.Exists(file)) continue;
@@ -43,13 +36,8 @@ namespace UnityEngine
                     : extension == ".png" ? (systemTypeInstance == typeof(Sprite) ? typeof(Sprite) : typeof(Texture2D))
                     : typeof(TextAsset);
                 if (!systemTypeInstance.IsAssignableFrom(assetType)) continue;
-                string key = file + "|" + assetType.Name;
-                DateTime stamp = File.GetLastWriteTimeUtc(file);
-                if (loaded.TryGetValue(key, out var cached) && cached.Key == stamp && cached.Value != null) return cached.Value;
                 Object asset = Read(file, assetType, Path.GetFileName(path));
-                if (asset == null) continue;
-                loaded[key] = new KeyValuePair<DateTime, Object>(stamp, asset);
-                return asset;
+                if (asset != null) return asset;
             }
             return null;
         }

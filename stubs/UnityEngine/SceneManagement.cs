@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not the engine): scene manager over the same level loading as Application.
+// Stand-in for the Unity engine (not the engine): the scene management namespace that src imports (nothing in it is called).
 namespace UnityEngine.SceneManagement
 {
     /// <summary>Empty: src only imports this namespace.</summary>

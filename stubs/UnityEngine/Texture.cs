@@ -7,10 +7,9 @@ namespace UnityEngine
     public enum FilterMode { Point, Bilinear, Trilinear }
     public enum TextureWrapMode { Repeat, Clamp }
 
-    public class Texture : Object
+    public abstract class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
+        public abstract int width { get; }
         public FilterMode filterMode = FilterMode.Bilinear;
         public TextureWrapMode wrapMode = TextureWrapMode.Repeat;
     }
@@ -32,15 +31,8 @@ namespace UnityEngine
             for (int i = 0; i < pixels.Length; i++) pixels[i] = Color.white;
         }
 
-        public override int width { get { return w; } set { throw new Exception("Texture2D width can't be set"); } }
-        public override int height { get { return h; } set { throw new Exception("Texture2D height can't be set"); } }
-
-        private int Index(int x, int y)
-        {
-            if (wrapMode == TextureWrapMode.Clamp) { x = Mathf.Clamp(x, 0, w - 1); y = Mathf.Clamp(y, 0, h - 1); }
-            else { x = ((x % w) + w) % w; y = ((y % h) + h) % h; }
-            return y * w + x;
-        }
+        public override int width { get { return w; } }
+        public int height { get { return h; } }
 
         private Color Store(Color c)
         {

@@ -1,20 +1,16 @@
 // Plain stand-in for the game engine's web request: only file:// URLs, read at once.
 using System;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
         private readonly byte[] data;
 
         public string url { get; }
-        public float progress => 1f;
         /// <summary>Null on success.</summary>
         public string error { get; }
-        public byte[] bytes => data ?? new byte[0];
-        public string text => data == null ? "" : Encoding.UTF8.GetString(data);
         /// <summary>Texture of the PNG's size; null when the file is missing or no PNG.</summary>
         public Texture2D texture => Texture2D.FromPng(data, Path.GetFileNameWithoutExtension(url));
 
@@ -26,7 +22,5 @@ namespace UnityEngine
             if (!File.Exists(path)) { error = "Couldn't open file " + path; return; }
             data = File.ReadAllBytes(path);
         }
-
-        public void Dispose() { }
     }
 }

@@ -146,9 +146,10 @@ public class ChessGameTests : SceneTest
     [Theory]
     [InlineData(true)]  // the player scores, then black's only pawn is blocked: 1:0
     [InlineData(false)] // the computer scores, then the player's only pawn is blocked: 0:1
-    public void SoccerGameAfterLevelChoiceScoresGoalsAndEndsByScore(bool win)
+    [InlineData(false, true)] // mirrored: colours swap, the computer (black) moves first and scores at the bottom: -1
+    public void SoccerGameAfterLevelChoiceScoresGoalsAndEndsByScore(bool win, bool mirrored = false)
     {
-        Build(win ? "wPa7 wPd3 bPd4" : "wPa2 bPa4 bPg2");
+        Build(win ? "wPa7 wPd3 bPd4" : mirrored ? "bPa4 wPa5 wPg2" : "wPa2 bPa4 bPg2");
         var engines = new[] { 1, 2, 3 }.Select(d => Maker(Rules.Soccer, d)).ToArray();
         var levels = new[] { 2f, 0f, -2f }.Select(y =>
         {
@@ -162,7 +163,8 @@ public class ChessGameTests : SceneTest
         var ball = Host.Prefab(new GameObject("ball"));
         var game = Add<pawn_soccer_chessgame>(new GameObject("game"), "yesNoWindowPrefab", Window(), "episodesToDisableWhenSkip",
             new List<AbstractEpisode> { reward }, "ballPrefab", ball, "objects_service", O, "move_service", M,
-            "initialSetupScript", S, "mirroredSetupScript", S, "decisionMakerScript", engines[0], "visualManager", VM);
+            "initialSetupScript", S, "mirroredSetupScript", S, "decisionMakerScript", engines[0], "visualManager", VM,
+            "playerStartsWithWhite", !mirrored);
         var choice = Add<wait_level_choice>(new GameObject("levels"), "level1Object", levels[0], "level2Object", levels[1],
             "level3Object", levels[2], "chosen1Level", chosen[0], "chosen2Level", chosen[1], "chosen3Level", chosen[2],
             "targetComponentToSetEngine", game, "level1Engine", engines[0], "level2Engine", engines[1], "level3Engine", engines[2],
@@ -176,9 +178,9 @@ public class ChessGameTests : SceneTest
         Assert.Same(engines[2], game.decisionMakerScript);
         Assert.Equal(reward_enum.Game_52_5_HARD, reward.nameOfGameThatWasWon);
 
-        for (int round = win ? 1 : 0; ; round++)
+        for (int round = win || mirrored ? 1 : 0; ; round++)
         {
-            PlayerMove(win ? "a7" : "a2", win ? "a8" : "a3");
+            if (!mirrored) PlayerMove(win ? "a7" : "a2", win ? "a8" : "a3");
             // The scorer leaves the board and a ball lies in the goal cell beyond its last row.
             GameObject goal = null;
             Assert.True(Host.RunUntil(() => (goal = GameObject.Find("ball(Clone)")) != null, 600));

@@ -33,6 +33,8 @@ public class move_pieces_service : MonoBehaviour
 
     [SerializeField] private board_2D_objects_service objectsService;
     [SerializeField] private chess_move_validator moveValidator;
+    // The games' scenes let the player move only the white pieces; the lessons move both colours.
+    [SerializeField] private bool onlyWhitePieces = false;
 
     public event EventHandler<MoveEventArgs> MoveRejected;
 
@@ -58,6 +60,12 @@ public class move_pieces_service : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             chess_piece piece = square == null ? null : board.GetChessPieceAt(square);
+            // A piece the player may not move is tapped as an empty square.
+            if (piece != null && this.onlyWhitePieces && !piece.color.IsWhite())
+            {
+                piece = null;
+            }
+
             // A piece is picked (one of the picked piece's colour replaces it); otherwise the tap is the move.
             if (piece != null && (this.selected == null || piece.color == this.selected.color))
             {

@@ -30,7 +30,7 @@ public class ChessGameTests : SceneTest
         var g = new GameObject("services");
         O = Add<board_2D_objects_service>(g, "boardService", B);
         V = Add<chess_move_validator>(g, "boardService", B);
-        M = Add<move_pieces_service>(g, "objectsService", O, "moveValidator", V);
+        M = Add<move_pieces_service>(g, "objectsService", O, "moveValidator", V, "onlyWhitePieces", true);
         VM = VoiceManager();
     }
 
@@ -76,6 +76,18 @@ public class ChessGameTests : SceneTest
         Assert.True(O.IsChessPieceMoving());
     }
 
+    // A tap on the computer's piece, then on a square it could reach, moves nothing.
+    void TapComputersPiece(ExpectedChessPiece piece)
+    {
+        var at = piece.position;
+        var moved = At(at);
+        Click(MovesTests.Sq(at));
+        Click(MovesTests.Sq(V.GetPossibleMoves(new board_2D_position(at)).First()));
+        Assert.False(O.IsChessPieceMoving());
+        Assert.Same(moved, At(at));
+        Assert.True(M.enabled);
+    }
+
     void WaitForPrompt()
     {
         Assert.True(Host.RunUntil(yes_no_window.instantiated, 600));
@@ -103,6 +115,8 @@ public class ChessGameTests : SceneTest
     {
         Build(pieces);
         var game = Add<pawns_chessgame>(new GameObject("game"), GameFields(Maker(Rules.PawnGroup, 2)));
+        WaitForPlayer();
+        TapComputersPiece(B.FindPiece(chess_piece.Types.Queen));
         PlayerMove("h2", "h3");
         Assert.True(Host.RunUntil(() => !M.enabled && !O.IsChessPieceMoving()));
         if (!win) Assert.All(B.FindAllPieces(chess_piece.Types.Pawn), p => Assert.Empty(V.GetPossibleMoves(new board_2D_position(p.position))));
@@ -124,6 +138,7 @@ public class ChessGameTests : SceneTest
         Assert.Equal(chess_piece.Colors.Black, pawn.color);
         Assert.Equal(chess_piece.Colors.White, queen.color);
         Assert.NotEqual(pieces.Substring(2, 2), pawn.position);
+        TapComputersPiece(pawn);
         PlayerMove(queen.position, queenTo ?? pawn.position);
         if (queenTo != "h7")
         {

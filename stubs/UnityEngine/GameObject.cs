@@ -58,7 +58,7 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+        public T GetComponent<T>() { if (destroyed) throw new MissingReferenceException(name + " is destroyed"); return components.OfType<T>().FirstOrDefault(); }
         public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return InTree(includeInactive).OfType<T>().FirstOrDefault(); }

@@ -1,4 +1,4 @@
-// Plain stand-in for the game engine's exception type.
+// Plain stand-in for the game engine's exception types (a destroyed object's GetComponent throws the second).
 using System;
 
 namespace UnityEngine
@@ -6,5 +6,10 @@ namespace UnityEngine
     public class UnityException : Exception
     {
         public UnityException(string message) : base(message) { }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 }

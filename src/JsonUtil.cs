@@ -7,8 +7,10 @@ public class JsonUtil
 {
     public static List<CastlePartData> readDataOfCastleParts(FileInfo jsonFileInfo)
     {
-        var reader = new StreamReader(jsonFileInfo.FullName);
-        var jsonDataAsString = reader.ReadToEnd();
-        return System.Text.Json.JsonSerializer.Deserialize<List<CastlePartData>>(jsonDataAsString);
+        using (var reader = new StreamReader(jsonFileInfo.FullName))
+        {
+            var jsonDataAsString = reader.ReadToEnd();
+            return System.Text.Json.JsonSerializer.Deserialize<List<CastlePartData>>(jsonDataAsString);
+        }
     }
 }

@@ -15,10 +15,10 @@ public class YamlSimpleParsingUtility
     /// <param name="lineOfYamlDocumentWithNameInside">строка YAML для парсинга, которая содержит имя объекта.</param>
     public static string parseNameOfGameObjectFromLine(string lineOfYamlDocumentWithNameInside)
     {
-        /// предполагается формат: "  m_Name: Main  Camera" - из такой строки берем часть строки справа от последнего двоеточия:
-        string nameOfGameObjectFound = lineOfYamlDocumentWithNameInside.Substring(lineOfYamlDocumentWithNameInside.LastIndexOf(":") + 2);
-        // Everything after the last colon and one space is kept, e.g. "Main  Camera"; a line with
-        // no colon yields the text from index 1.
+        /// предполагается формат: "  m_Name: Main  Camera" - из такой строки берем часть строки справа от первого двоеточия:
+        string nameOfGameObjectFound = lineOfYamlDocumentWithNameInside.Substring(lineOfYamlDocumentWithNameInside.IndexOf(":") + 2);
+        // Everything after the first colon and one space is kept, e.g. "Main  Camera", so a name
+        // may itself hold a colon; a line with no colon yields the text from index 1.
         return nameOfGameObjectFound;
     }
 

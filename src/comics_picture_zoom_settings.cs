@@ -31,7 +31,7 @@ public class comics_picture_zoom_settings : MonoBehaviour
     /// </summary>
     public void ValidateZoomSettings(Renderer pictureRenderer)
     {
-        if (this.renderer == null)
+        if (pictureRenderer == null)
         {
             throw new UnityException("У игрового объекта изображения на странице комикса отсутствует компонент Renderer!");
         }

@@ -40,7 +40,9 @@ public class p2theme1a_horsie_jump : AbstractEpisode
     {
         time += Time.deltaTime;
 
-        if (time > this.startFlyTime && time < this.startFlyTime + this.flyTime)
+        // The frame that passes the end of the flight still runs, with k and t clamped, so the
+        // horses land exactly on each other's starting spots.
+        if (time > this.startFlyTime && time - Time.deltaTime < this.startFlyTime + this.flyTime)
         {
             // k runs from 0 to 1 on each half of the flight. For example, with flyTime 1, at 0.25
             // s k is 0.5 and the shift is half of upward.

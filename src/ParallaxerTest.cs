@@ -32,6 +32,7 @@ public class ParallaxerTest : MonoBehaviour
 	{
 		Texture2D texture = RenderTextureFree.Capture();
 		Color[] pixels = texture.GetPixels ();
+		Destroy (texture);
 		count++;
 		
 		for (int i = 0; i < pixels.Count(); i++) {

@@ -32,6 +32,8 @@ public class TestEpisode : AbstractEpisode
 		}
 		else
 		{
+			// The index is recorded before the step runs, so a step may start the next one itself.
+			currentTestStepIndex = testStepIndex;
 			switch (testStepIndex)
 			{
 				case 0: FirstStep(); break;
@@ -48,8 +50,6 @@ public class TestEpisode : AbstractEpisode
 				case 11: TwelfthStep(); break;
 				case 12: ThirteenthStep(); break;
 			}
-			// The index is recorded only after the step method returns.
-			currentTestStepIndex = testStepIndex;
 		}
 	}
 	

@@ -108,8 +108,8 @@ public class board_2D_sprite_highlights_service : MonoBehaviour
         //Проходимся по всем позициям в шахматной нотакии.
         foreach(string positionInChessNotation in positions)
         {
-            // An invalid position is skipped with a message. The valid positions in the list are
-            // still highlighted.
+            // An invalid position, or one with no square, is skipped with a message. The other
+            // positions in the list are still highlighted.
             if(!BoardCoordinatesConverter.ValidatePositionInChessNotation(positionInChessNotation))
             {
                 print("Позиция клетки указана некорректно! Клетка подсвечена не будет!");
@@ -117,7 +117,12 @@ public class board_2D_sprite_highlights_service : MonoBehaviour
             else
             {
                 uint[] coordinates = BoardCoordinatesConverter.ConvertToXYFormat(positionInChessNotation);
-                squares.Add(boardService.GetSquare(coordinates[0], coordinates[1]));
+                GameObject square = boardService.GetSquare(coordinates[0], coordinates[1]);
+                //Если по указанным координатам отсутствует клетка.
+                if(square == null)
+                    print("В указанной позиции отсутствует клетка игровой доски! Клетка подсвечена не будет!");
+                else
+                    squares.Add(square);
             }
         }
 

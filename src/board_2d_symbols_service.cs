@@ -114,8 +114,15 @@ public class board_2d_symbols_service : MonoBehaviour
     {
         foreach (GameObject symbol in getArrayByLocation(location))
         {
-            // The array keeps its entries after this, and Unity then compares them equal to null.
             Destroy(symbol);
+        }
+        // The side's array is emptied, so the highlight loops no longer reach the removed labels.
+        switch (location)
+        {
+            case Location.Bottom: bottomNums = new GameObject[0]; break;
+            case Location.Left: leftNums = new GameObject[0]; break;
+            case Location.Right: rightNums = new GameObject[0]; break;
+            case Location.Top: topNums = new GameObject[0]; break;
         }
     }
 

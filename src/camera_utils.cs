@@ -40,8 +40,9 @@ public class camera_utils
 
     public static Bounds getCameraBounds()
     {
-        // The z centre and depth come from the clip plane distances, spanning near to far.
-        return new Bounds(    new Vector3(Camera.main.transform.position.x,  Camera.main.transform.position.y, (Camera.main.farClipPlane + Camera.main.nearClipPlane) * 0.5f),
+        // The z centre and depth come from the clip plane distances in front of the camera,
+        // spanning near to far.
+        return new Bounds(    new Vector3(Camera.main.transform.position.x,  Camera.main.transform.position.y, Camera.main.transform.position.z + (Camera.main.farClipPlane + Camera.main.nearClipPlane) * 0.5f),
                               new Vector3(getCameraWidth(), Camera.main.orthographicSize * 2, Camera.main.farClipPlane - Camera.main.nearClipPlane));
     }
 

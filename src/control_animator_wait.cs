@@ -13,6 +13,13 @@ public class control_animator_wait : MonoBehaviour
     [SerializeField]
     private bool considerCameraXMove = true;
 
+    private float lastCameraX;
+
+    void Start()
+    {
+        lastCameraX = Camera.main.transform.position.x;
+    }
+
     /// <summary>
     /// Each cycle the Animator runs for animationDuration seconds, stays off for
     /// waitBetweenDuration, then restarts.
@@ -36,8 +43,9 @@ public class control_animator_wait : MonoBehaviour
             if (considerCameraXMove)
             {
                 Vector3 newPosition = transform.position;
-                // Adds the camera's x on every cycle, so the shift accumulates.
-                newPosition.x += Camera.main.transform.position.x;
+                // Adds how far the camera moved along x since the last cycle.
+                newPosition.x += Camera.main.transform.position.x - lastCameraX;
+                lastCameraX = Camera.main.transform.position.x;
                 transform.position = newPosition;
             }
             

@@ -122,8 +122,6 @@ public class CutsceneTests : SceneTest
         Add<clouds_simple_move>(seen, "moveSpeedInMeters", 1f);
         var credit = Spr("credit", 0, -8);
         credit.AddComponent<Rigidbody2D>().gravityScale = 0;
-        foreach (var layer in new[] { gone, seen, credit }) // on a layer inside camera_utils' near..far depth
-            layer.transform.position += new Vector3(0, 0, 1);
         Add<credits>(credit, "force", 500f); // 10 units a second upwards
         Host.Step();
         Assert.Equal(-(40f / 3 + 2) / 2, Pos(gone).x, 3); // re-enters from the left of the 13.33-wide view
@@ -161,8 +159,9 @@ public class CutsceneTests : SceneTest
         Host.Steps(39);
         Assert.True(anim.enabled && go.renderer.enabled && !start.enabled);
         Assert.False(cyc.GetComponent<Animator>().enabled); // off after its 0.5 s of animation
+        MainCamera.transform.position = new Vector3(4, 0, -10);
         Host.Steps(25);
-        Assert.True(cyc.GetComponent<Animator>().enabled && Pos(cyc).x == 3f); // on again, shifted by the camera's x
+        Assert.True(cyc.GetComponent<Animator>().enabled && Pos(cyc).x == 3f); // on again, shifted as far as the camera moved
         AssertNoErrors();
     }
 

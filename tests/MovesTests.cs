@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -258,13 +259,33 @@ public class MovesTests : SceneTest
     public void SymbolsPutRank1OnLastRowAndFileAOnColumn0()
     {
         Build("wPe2");
-        var sym = Add<board_2d_symbols_service>(G, "numberPrefab", Host.Prefab(new GameObject("label", typeof(TextMesh))),
+        GameObject label = new GameObject("label", typeof(TextMesh)), normal = new GameObject("normal"), lit = new GameObject("lit");
+        normal.transform.parent = label.transform;
+        lit.transform.parent = label.transform;
+        Add<highlight_switcher>(label, "normal", normal, "highlighted", lit);
+        var sym = Add<board_2d_symbols_service>(G, "numberPrefab", Host.Prefab(label),
             "boardService", B, "symbolsParent", new GameObject("labels"));
         sym.Init();
         var one = sym.GetSymbol(board_2d_symbols_service.Location.Left, 0);
         var a = sym.GetSymbol(board_2d_symbols_service.Location.Bottom, 0);
         Assert.Equal(("1", new Vector3(-4.5f, Sq("e1").y)), (one.GetComponent<TextMesh>().text, one.transform.position));
         Assert.Equal(("a", new Vector3(Sq("a1").x, -4.5f)), (a.GetComponent<TextMesh>().text, a.transform.position));
+
+        // the removed side's labels are no longer reached by the highlight loops
+        sym.RemoveSymbols(board_2d_symbols_service.Location.Left);
+        Host.Step();
+        sym.HighlightSymbols(board_2d_symbols_service.Location.Bottom);
+        sym.RemoveHighlights();
+        Assert.True(one == null && a.transform.GetChild(0).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void HighlightsSkipAPositionWithNoSquare()
+    {
+        Build("wPe2");
+        Object.DestroyImmediate(B.GetSquareByPositionInChessNotation("e4"));
+        H.HighlightSquaresWithSpritesByPositionsInChessNotation(new List<string> { "e4", "d4" }, Host.Prefab(new GameObject("lit")));
+        Assert.True(B.GetSquareHighlightSprite(4, 4) == null && B.GetSquareHighlightSprite(3, 4) != null);
     }
 
     [Fact]

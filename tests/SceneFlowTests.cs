@@ -295,4 +295,22 @@ public class SceneFlowTests : SceneTest
         Assert.Equal(0, GamePreferences.GetInt("USE_SKIP_BUTTON_ON_NEXT_SCENE_gf_p2theme13", 1));
         AssertNoErrors();
     }
+
+    private class TwoSteps : TestEpisode
+    {
+        public int secondSteps;
+        private void Start() { testStepsAmount = 2; StartFirstTestStep(); }
+        protected override void FirstStep() { StartNextTestStep(); }
+        protected override void SecondStep() { secondSteps++; }
+        public void Next() { StartNextTestStep(); }
+    }
+
+    [Fact]
+    public void TestEpisodeStepThatStartsTheNextOneMovesOn()
+    {
+        var episode = Add<TwoSteps>(new GameObject("steps"));
+        Host.Step();
+        episode.Next();
+        Assert.True(episode.IsEpisodeFinished() && episode.secondSteps == 1);
+    }
 }

@@ -42,7 +42,7 @@ public class StartupTests : SceneTest
     }
 
     // the start-up scene as examples/Startup builds it
-    private List<GameObject> BuildScene()
+    private List<GameObject> BuildScene(bool storeFlag = false)
     {
         var store = Logo("StoreLogo");
         var developer = Logo("DeveloperLogo");
@@ -50,7 +50,8 @@ public class StartupTests : SceneTest
         window = Logo("TurnAudioOnWindow");
         var processor = new GameObject("scene_processor");
         processor.SetActive(false);
-        var first = Episode<ActivateWithSelectionStartUpLogoEpisode>(processor, "storeSplashLogo", store, "splashDeveloperLogo", developer);
+        var first = Episode<ActivateWithSelectionStartUpLogoEpisode>(processor, "storeSplashLogo", store, "splashDeveloperLogo", developer,
+            "ShouldShowLogoPublisherStore", storeFlag);
         var delay = Episode<Delay3Logo>(processor, "time", 3f);
         var second = Episode<ActivateSecondLogoEpisode>(processor, "splashDeveloperLogo", developer, "zaldariaSplashLogo", studio);
         third = Episode<ActivateThirdLogoEpisode>(processor, "zaldariaSplashLogo", studio);
@@ -108,6 +109,14 @@ public class StartupTests : SceneTest
         Assert.Equal(expected, shown.ConvertAll(s => s.logo));
         Assert.All(shown, s => Assert.Equal(White, s.background));
         if (!png) Assert.InRange(shown[1].time - shown[0].time, 0f, 0.5f); // no 3 s wait without the store logo
+    }
+
+    [Fact]
+    public void StoreLogoFlagSetInTheSceneShowsTheStoreLogoFirst()
+    {
+        var shown = Run(BuildScene(storeFlag: true));
+        Assert.Equal(new[] { "StoreLogo", "DeveloperLogo", "StudioLogo" }, shown.ConvertAll(s => s.logo));
+        Assert.InRange(shown[1].time - shown[0].time, 2.95f, 3.2f);
     }
 
     [Fact]

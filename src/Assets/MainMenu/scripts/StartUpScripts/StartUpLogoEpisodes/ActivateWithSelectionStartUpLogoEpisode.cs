@@ -14,8 +14,9 @@ namespace Assets.MainMenu.scripts.StartUpScripts.StartUpLogoEpisodes
 
         private void Start()
         {
-            // The shared flag picks the first logo. CurrentLogo records it so the next episode can
-            // hide it.
+            // The shared flag picks the first logo; the episode's own flag, set in the scene, turns it
+            // on too. CurrentLogo records it so the next episode can hide it.
+            LogoManager.Instance.ShouldShowLogoPublisherStore |= ShouldShowLogoPublisherStore;
             if (LogoManager.Instance.ShouldShowLogoPublisherStore)
             {
                 storeSplashLogo.SetActive(true);
